@@ -71,9 +71,6 @@ public class GameManager : MonoBehaviour
 
         Ships = GameObject.Find("ShipsLevels");
         Bases= GameObject.Find("BaseLevels");
-        // This reads FlightView.Target before GamePlay assigns the selected plane, so the look-at
-        // point is taken from whatever target was set in the scene, not from the chosen plane.
-        lookAtObjects = gameObject.GetComponent<FlightView>().Target.transform.FindChild("weapon_minigun").gameObject;
 
         
 
@@ -116,6 +113,7 @@ public class GameManager : MonoBehaviour
 
 
         }
+        lookAtObjects = gameObject.GetComponent<FlightView>().Target.transform.FindChild("weapon_minigun").gameObject;
 		
 		
 		// Load level
