@@ -106,7 +106,10 @@ public class RoundTests : Game
 		Hold ("Fire", true);
 		Host.Run (0.1f);
 		Assert.Equal (3, Enemies.Length);
-		Assert.Contains (Enemies, enemy => enemy.GetComponent<DamageManager> ().HP < 40);
+		// Only one of the two nearest enemies is hit; the third is out of range.
+		int[] hp = Array.ConvertAll (Enemies, enemy => enemy.GetComponent<DamageManager> ().HP);
+		Assert.Equal (80, hp [0] + hp [1]);
+		Assert.Equal (50, hp [2]);
 		Host.Run (2.5f);
 		Hold ("Fire", false);
 		Assert.Empty (Enemies);
@@ -390,11 +393,21 @@ public class RoundTests : Game
 	{
 		Round ("FreePlay", 0, "Level0");
 		Host.Frame ();
+		// The player steers until the round ends.
+		Host.SetAxis ("Horizontal", 1);
+		Host.Run (1);
+		Assert.InRange (Plane.transform.eulerAngles.y, 40, 50);
+		Host.SetAxis ("Horizontal", 0);
+		Plane.transform.eulerAngles = Vector3.zero;
 		Plane.GetComponent<DamageManager> ().HP = 3;
 		FlyTo (0, 300, 5500);
 		Host.Run (0.2f);
 		Assert.True (Shown ("GameOver"));
 		Assert.False (Plane.GetComponent<PlayerController> ().Active);
+		float heading = Plane.transform.eulerAngles.y;
+		Host.SetAxis ("Horizontal", 1);
+		Host.Run (1);
+		Assert.Equal (heading, Plane.transform.eulerAngles.y);
 		Tap ("Retry");
 		Host.Frame ();
 		Assert.Equal ("Attack", Host.Scene);
