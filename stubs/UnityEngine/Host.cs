@@ -121,11 +121,11 @@ namespace UnityEngine
 					if (!(c is Behaviour be) || be.enabled)
 						c.Tick ();
 
-			// Coroutines of an inactive object wait; Invoke fires on one.
+			// Coroutines of an inactive object wait, Invoke fires on one; at timeScale 0 both wait.
 			foreach (Call r in routines.ToArray ())
 				if (!r.owner)
 					routines.Remove (r);
-				else if (r.owner.gameObject.activeInHierarchy && r.frame < frameCount && (r.nextFrame || (Time.timeScale > 0 && r.at <= Time.time)))
+				else if (r.owner.gameObject.activeInHierarchy && r.frame < frameCount && Time.timeScale > 0 && (r.nextFrame || r.at <= Time.time))
 					Step (r);
 			foreach (Call i in invokes.ToArray ())
 				if (!i.owner)
