@@ -27,14 +27,10 @@ namespace Soomla.Store
 			SUBSCRIPTION
 		}
 
-		public string ProductId;
-		public Consumable consumable;
 		public double Price;
 
 		public MarketItem (string productId, Consumable consumable, double price)
 		{
-			ProductId = productId;
-			this.consumable = consumable;
 			Price = price;
 		}
 	}
@@ -55,13 +51,11 @@ namespace Soomla.Store
 
 	public class PurchasableVirtualItem
 	{
-		public string Name, Description, ItemId;
+		public string ItemId;
 		public PurchaseType PurchaseType;
 
 		public PurchasableVirtualItem (string name, string description, string itemId, PurchaseType purchaseType)
 		{
-			Name = name;
-			Description = description;
 			ItemId = itemId;
 			PurchaseType = purchaseType;
 		}
