@@ -65,7 +65,8 @@ public abstract class Game : IDisposable
 		Tap ("Play");
 		Host.Frame ();
 		Tap (level);
-		AttackLevelScript.Level = scripted ?? level;
+		if (scripted != null)
+			AttackLevelScript.Level = scripted;
 		Host.Frame ();
 	}
 
