@@ -286,7 +286,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 
@@ -311,7 +310,6 @@ namespace UnityEngine
 
 	public enum ScreenOrientation
 	{
-		Portrait,
 		LandscapeLeft,
 		AutoRotation
 	}
