@@ -16,6 +16,8 @@ public static class Program
 		Scenes.Register ();
 		SceneManager.LoadScene ("FlashScreen");
 		Host.Frame ();
+		// The engine shows a newly loaded scene only after its first frame.
+		Host.Frame ();
 		List<string> screen = Screen ();
 		screen.ForEach (Console.WriteLine);
 		Console.WriteLine ("commands: tap NAME, press NAME, release NAME, key escape, steer H V, wait SECONDS, show, quit");
@@ -27,8 +29,11 @@ public static class Program
 			if (words [0] == "quit")
 				break;
 			string error;
+			int loads = Scenes.Loads;
 			try {
 				error = Run (words);
+				if (error == null && Scenes.Loads != loads)
+					Host.Frame ();
 			} catch (Exception e) {
 				error = e.GetType ().Name + ": " + e.Message;
 			}

@@ -17,13 +17,23 @@ public static class Scenes
 
 	static Dictionary<string, Button> buttons = new Dictionary<string, Button> ();
 	public static readonly string[] Weapons = { "gun", "missile", "bomb", "rocket" };
+	// How many scenes have been loaded, a reload of the same scene too.
+	public static int Loads;
 
 	public static void Register ()
 	{
-		Host.Register ("FlashScreen", FlashScreen);
-		Host.Register ("MainMenu", MainMenu);
-		Host.Register ("AttackLevelSelection", AttackLevelSelection);
-		Host.Register ("Attack", Attack);
+		Add ("FlashScreen", FlashScreen);
+		Add ("MainMenu", MainMenu);
+		Add ("AttackLevelSelection", AttackLevelSelection);
+		Add ("Attack", Attack);
+	}
+
+	static void Add (string scene, Action build)
+	{
+		Host.Register (scene, () => {
+			Loads++;
+			build ();
+		});
 	}
 
 	// Taps a button of the loaded scene; false when the scene shows no such button.

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One weapon: each shot takes one from Ammo unless InfinityAmmo and hits the nearest target in
-/// Range. At 0 ammo it reloads, ReloadingProcess going from 1 down to 0 over ReloadTime.
+/// Range whose HP is above 0. At 0 ammo it reloads, ReloadingProcess going from 1 down to 0 over
+/// ReloadTime.
 /// </summary>
 public class WeaponLauncher : MonoBehaviour
 {
@@ -36,7 +37,8 @@ public class WeaponLauncher : MonoBehaviour
 		float nearestDistance = Range;
 		foreach (GameObject target in GameObject.FindGameObjectsWithTag (targetTag)) {
 			float distance = Vector3.Distance (transform.position, target.transform.position);
-			if (distance <= nearestDistance && target.GetComponent<DamageManager> ()) {
+			DamageManager damage = target.GetComponent<DamageManager> ();
+			if (distance <= nearestDistance && damage && damage.HP > 0) {
 				nearest = target;
 				nearestDistance = distance;
 			}

@@ -408,6 +408,9 @@ public class RoundTests : Game
 		Host.SetAxis ("Horizontal", 1);
 		Host.Run (1);
 		Assert.Equal (heading, Plane.transform.eulerAngles.y);
+		// The enemy fires on, but not at a plane with no HP left.
+		Host.Run (3);
+		Assert.Equal (0, Plane.GetComponent<DamageManager> ().HP);
 		Tap ("Retry");
 		Host.Frame ();
 		Assert.Equal ("Attack", Host.Scene);
