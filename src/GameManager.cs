@@ -339,12 +339,12 @@ public class GameManager : MonoBehaviour
                 }
             }
 
-            // Enemies are rescanned every frame until LevelLoaded is set. Each enemy overwrites
-            // the alert state, so the last AIController found decides whether the radar and
-            // minimap stay switched.
+            // Enemies are rescanned every frame until LevelLoaded is set. The radar and minimap
+            // are switched back only when no enemy is turning or attacking.
             if ((GamePlay) && (LevelLoaded == false))
             {
                 FighterEnemyPlane = GameObject.FindGameObjectsWithTag("Enemy");
+                bool enemyAttacking = System.Array.Exists(FighterEnemyPlane, e => e.GetComponent<AIController>() && (e.GetComponent<AIController>().AIState == AIState.Attacking || e.GetComponent<AIController>().AIState == AIState.TurnPosition));
                 foreach (GameObject planesEnemy in FighterEnemyPlane)
                 {
                     if (planesEnemy.gameObject.GetComponent<AIController>())
@@ -368,7 +368,7 @@ public class GameManager : MonoBehaviour
                                 AIAttacking = true;
                             }
                         }
-                        else
+                        else if (!enemyAttacking)
                         {
                             if (gameObject.GetComponent<FlightView>().Target)
                             {

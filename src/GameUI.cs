@@ -145,6 +145,8 @@ public class GameUI : MonoBehaviour
 
     public void ResumeButton ()
     {
+        // A pause still waiting for its quarter second is called off.
+        CancelInvoke("PauseModeSet");
         Time.timeScale = 1;
         AudioListener.pause = false;
         isPause = false;

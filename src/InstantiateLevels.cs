@@ -30,6 +30,9 @@ public class InstantiateLevels : MonoBehaviour
 			Collider[] cols = Physics.OverlapSphere (gameObject.transform.position, 5000);
 
 			foreach (Collider col in cols) {
+				// One group however many of the player's colliders are in range.
+				if (playerEntered)
+					break;
 
 				// FreePlay uses fixed indexes, [0] for the base and [1] for the ships.
 				if (FreePlay.Length > 0) {

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Leadbolt : MonoBehaviour
 {
-	private float xCentre = Screen.width / 2;
-	private float yCentre = Screen.height / 2;
+	private float xCentre;
+	private float yCentre;
 	bool inappCached = false, videoCached = false;
 	int failedInterstitalAttempt = 0;
 
@@ -17,6 +17,9 @@ public class Leadbolt : MonoBehaviour
 	/// </summary>
 	public void Init (string appKey)
 	{
+		// The screen is read here, as a component's constructor may not read it.
+		xCentre = Screen.width / 2;
+		yCentre = Screen.height / 2;
 		Screen.orientation = ScreenOrientation.AutoRotation;
 		AppTrackerAndroid.startSession (appKey);
 		AppTrackerAndroid.onModuleClosedEvent += onModuleClosedEvent;

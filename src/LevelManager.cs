@@ -130,6 +130,8 @@ private bool playaudio;
                 GameObject.Find("BottomBar").gameObject.GetComponent<Animation>().Play("BottomBarAnimDown");
                 skip = false;
             }
+            // Entered again, the zone waits for Play or Skip and can be completed once more.
+            play = skip = MissionCompleted = false;
         }
         if (warZoneEntered && play && !MissionCompleted)
         {
@@ -174,7 +176,7 @@ private bool playaudio;
                     GPA.Instance.ShowAd(1);
                   
                 StartCoroutine(MissionCompleteHide());
-                // Set after the effects so this block runs only once per zone.
+                // Set after the effects so this block runs only once per visit to the zone.
                 MissionCompleted = true;
                 GameObject.Find("MiniMapCamera").GetComponent<Camera>().enabled = true;
                 gameObject.transform.parent.FindChild("Sphere").gameObject.SetActive(false);
@@ -308,7 +310,7 @@ private bool playaudio;
     }
     public void SkipButtonClick()
     {
-        // skip stays true, so leaving the zone later does not replay the panel animations.
+        // skip stays true until the zone is left, so leaving does not replay the panel animations.
         skip = true;
         play = false;
         GameObject.Find("BottomBar").gameObject.GetComponent<Animation>().Play("BottomBarAnimDown");

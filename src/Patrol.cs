@@ -32,8 +32,8 @@ public class Patrol : MonoBehaviour {
     void Update ()
     {        
         // Choose the next destination point when the agent gets
-        // close to the current one.
-        if (agent.remainingDistance < 0.5f)
+        // close to the current one, once the path to it is computed.
+        if (!agent.pathPending && agent.remainingDistance < 0.5f)
         {           
             GotoNextPoint();
             Debug.Log("UpdatedConditionIsCalled");

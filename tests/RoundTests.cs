@@ -228,6 +228,11 @@ public class RoundTests : Game
 		Round ("FreePlay", 0, "Level0");
 		Host.Frame ();
 		Assert.True (Find<Camera> ("MiniMapCamera").enabled);
+		// An idle enemy later in the list does not call the alert off.
+		GameObject idle = new GameObject ("IdleEnemy");
+		idle.tag = "Enemy";
+		idle.transform.position = new Vector3 (0, 0, -20000);
+		idle.AddComponent<AIController> ();
 		AudioSource sound = Find<AudioSource> ("Hearts");
 		FlyTo (0, 300, 4600);
 		Host.Frame ();
@@ -239,6 +244,7 @@ public class RoundTests : Game
 		Plane.transform.position = new Vector3 (0, 300, 4600);
 		Host.Run (1.1f);
 		Assert.False (sound.isPlaying);
+		Assert.False (Find<Camera> ("MiniMapCamera").enabled);
 		FlyTo (0, 300, 0);
 		Host.Frame ();
 		Assert.False (Plane.GetComponent<RadarSystem> ().enabled);
@@ -273,7 +279,15 @@ public class RoundTests : Game
 		Host.Frame ();
 		Assert.True (Shown ("MissionComplete"));
 		Assert.Equal (ads + 1, Count ("GPA: show Leadbolt"));
-		Assert.False (GameObject.Find ("EasyLevel").transform.FindChild ("Sphere").gameObject.activeSelf);
+		GameObject sphere = GameObject.Find ("EasyLevel").transform.FindChild ("Sphere").gameObject;
+		Assert.False (sphere.activeSelf);
+		// Left and entered again, the zone's mission can be played and completed once more.
+		FlyTo (0, 300, 0);
+		Assert.True (sphere.activeSelf);
+		FlyTo (0, 300, 4600);
+		Tap ("MissionPlay");
+		Host.Frame ();
+		Assert.False (sphere.activeSelf);
 	}
 
 	[Fact]
@@ -282,6 +296,12 @@ public class RoundTests : Game
 		Round ("Easy");
 		PlayMission ();
 		Assert.False (GameObject.Find ("EasyLevel").transform.FindChild ("arrow").gameObject.activeSelf);
+		// Played, left and entered again, the mission waits for Play once more.
+		FlyTo (0, 300, 0);
+		FlyTo (0, 300, 4600);
+		FlyTo (0, 300, 1800);
+		Assert.False (Shown ("Warning"));
+		PlayMission ();
 		Tap ("MissionSkip");
 		FlyTo (0, 300, 1800);
 		Assert.False (Shown ("Warning"));
@@ -379,6 +399,11 @@ public class RoundTests : Game
 		Tap ("Resume");
 		Assert.False (Shown ("PauseImage"));
 		Assert.NotEqual (paused, Plane.transform.position);
+		// Resumed within the quarter second, the game does not stop after all.
+		Tap ("Pause");
+		Tap ("Resume");
+		Host.Run (0.3f);
+		Assert.Equal (1, Time.timeScale);
 		Host.Press (KeyCode.Escape);
 		Host.Run (0.4f);
 		Assert.True (Shown ("PauseImage"));

@@ -126,6 +126,11 @@ namespace UnityEngine
 			}
 		}
 
+		// Paths are straight lines, ready as soon as the destination is set.
+		public bool pathPending {
+			get { return false; }
+		}
+
 		public float remainingDistance {
 			get { return hasPath ? Vector3.Distance (transform.position, target) : 0; }
 		}
