@@ -119,9 +119,8 @@ public class InstantiateLevels : MonoBehaviour
 
 			}
 		}
-		// CheckPlayerLeft is true while the player is still in range, so the spawned objects are
-		// destroyed only once it returns false.
-		if (playerEntered && !CheckPlayerLeft ()) {
+		// The spawned objects are destroyed once the player is out of range.
+		if (playerEntered && !CheckPlayerInRange ()) {
 			
 			if(Base != null)		{
 				Destroy (Base);
@@ -137,7 +136,7 @@ public class InstantiateLevels : MonoBehaviour
 	/// <summary>
 	/// Uses the same 5000-unit, Player-tag and layer-10 test as the spawn check.
 	/// </summary>
-	bool CheckPlayerLeft ()
+	bool CheckPlayerInRange ()
 	{
 		Collider[] cols = Physics.OverlapSphere (gameObject.transform.position, 5000);
 		foreach (Collider col in cols) {

@@ -156,9 +156,8 @@ private bool playaudio;
         }
         if (!MissionCompleted && warZoneEntered && play)
         {
-            // checkMissionComplete returns true while enemies remain, so the negation means no
-            // enemy is left in range.
-            if (!checkMissionComplete())
+            // The mission is complete once no enemy is left in range.
+            if (!checkEnemiesLeft())
             {
                 GameObject.Find("MissionComplete").GetComponent<Image>().enabled = true;
                 // If another clip is still playing, the completion sound is delayed by 2 seconds
@@ -194,7 +193,7 @@ private bool playaudio;
     /// Returns true while any collider tagged "Enemy" is within 4000, and refreshes the
     /// "Destroyed:x/y" counter.
     /// </summary>
-    bool  checkMissionComplete()
+    bool  checkEnemiesLeft()
     {
         Collider[] hitColliders = Physics.OverlapSphere(transform.position, 4000f);
         foreach (Collider c in hitColliders)
