@@ -28,7 +28,7 @@ public class CoinandHeartCollider : MonoBehaviour
 		Destroy (gameObject);
 	}
 
-	void NewCointInvoke ()
+	void NewCoinInvoke ()
 	{
 		newCoin.SetActive (true);
 		Destroy (gameObject);
@@ -76,11 +76,11 @@ public class CoinandHeartCollider : MonoBehaviour
 				newCoin.gameObject.SetActive (false);
 				newCoin.gameObject.name = "Coin";
 				newCoin.transform.parent = gameObject.transform.parent;
-				GameManager player = (GameManager)FindObjectOfType (typeof(GameManager));
+				GameManager gameManager = (GameManager)FindObjectOfType (typeof(GameManager));
 				// Each coin adds 50 points.
-				player.AddScore (50);
+				gameManager.AddScore (50);
 				gameObject.SetActive (false);
-				Invoke ("NewCointInvoke", 60);
+				Invoke ("NewCoinInvoke", 60);
 			}
 		}
 
