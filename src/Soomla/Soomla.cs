@@ -66,7 +66,7 @@ public class SoomlaEvents : MonoBehaviour
     /// <summary>
     /// Accumulates a text log of store events; it is only appended to.
     /// </summary>
-    string s = "<nothing>";
+    string eventLog = "<nothing>";
 
     // Use this for initialization
     void Start()
@@ -85,13 +85,13 @@ public class SoomlaEvents : MonoBehaviour
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-        s = s + "OnMarketPurchaseStarted: " + pvi.ItemId;
+        eventLog = eventLog + "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnItemPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-        s = s + "OnItemPurchaseStarted: " + pvi.ItemId;
+        eventLog = eventLog + "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
 
@@ -112,26 +112,26 @@ public class SoomlaEvents : MonoBehaviour
         {
             Debug.Log("Test3 Purchased Successfully !");
         }
-        s = s + "OnMarketPurchase: " + pvi.ItemId;
+        eventLog = eventLog + "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void OnItemPurchased(PurchasableVirtualItem pvi, string item)
     {
         Debug.Log("OnItemPurchased: " + pvi.ItemId);
-        s = s + "OnItemPurchased: " + pvi.ItemId;
+        eventLog = eventLog + "OnItemPurchased: " + pvi.ItemId;
     }
 
 
     public void OnStoreControllerInitialized()
     {
         Debug.Log("OnStoreControllerInitialized");
-        s += "OnStoreControllerInitialized";
+        eventLog += "OnStoreControllerInitialized";
     }
 
     public void OnUnexpectedErrorInStore(string err)
     {
         Debug.Log("OnUnexpectedErrorInStore" + err);
-        s = s + "OnUnexpectedErrorInStore" + err;
+        eventLog = eventLog + "OnUnexpectedErrorInStore" + err;
     }
 
 }
