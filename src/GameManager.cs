@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
 
 
         }
-        lookAtObjects = gameObject.GetComponent<FlightView>().Target.transform.FindChild("weapon_minigun").gameObject;
+        lookAtObject = gameObject.GetComponent<FlightView>().Target.transform.FindChild("weapon_minigun").gameObject;
 		
 		
 		// Load level
@@ -191,7 +191,7 @@ public class GameManager : MonoBehaviour
 
         if (GamePlay)
         {
-            StuntCameraPrefab = gameObject.GetComponent<FlightView>().Target.transform.FindChild("StuntCamera").gameObject;
+            StuntCameraObject = gameObject.GetComponent<FlightView>().Target.transform.FindChild("StuntCamera").gameObject;
 
         }
 
@@ -318,11 +318,11 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public bool LevelLoaded;
 
-    private GameObject StuntCameraPrefab;
+    private GameObject StuntCameraObject;
 
     public bool StuntCam;
 
-    private GameObject lookAtObjects;
+    private GameObject lookAtObject;
 
     void Update ()
 	{
@@ -331,10 +331,10 @@ public class GameManager : MonoBehaviour
         {
             if (gameObject.GetComponent<FlightView>().Target)
             {
-                if (StuntCameraPrefab.GetComponent<Camera>().enabled)
+                if (StuntCameraObject.GetComponent<Camera>().enabled)
                 {
                     
-                        StuntCameraPrefab.transform.LookAt(lookAtObjects.transform);
+                        StuntCameraObject.transform.LookAt(lookAtObject.transform);
   
                 }
             }
@@ -621,11 +621,11 @@ public class GameManager : MonoBehaviour
         // yields 0 or 1.
         if ((!StuntCam) && !(gameObject.GetComponent<FlightView>().stuntPerformed))
         {
-            StuntCameraPrefab.GetComponent<Camera>().enabled = true;
+            StuntCameraObject.GetComponent<Camera>().enabled = true;
             StuntCam = true;
             camPositions[0] = new Vector3(Cams[0].transform.position.x, Cams[0].transform.position.y, Cams[0].transform.position.z);
             camPositions[1] = new Vector3(Cams[1].transform.position.x, Cams[1].transform.position.y, Cams[1].transform.position.z);
-            StuntCameraPrefab.transform.position = camPositions[UnityEngine.Random.Range(0, 2)];
+            StuntCameraObject.transform.position = camPositions[UnityEngine.Random.Range(0, 2)];
             Invoke("CameraDie", 5);
         }
     }
