@@ -76,9 +76,8 @@ public class CoinandHeartCollider : MonoBehaviour
 				newCoin.gameObject.SetActive (false);
 				newCoin.gameObject.name = "Coin";
 				newCoin.transform.parent = gameObject.transform.parent;
-				GameManager gameManager = (GameManager)FindObjectOfType (typeof(GameManager));
 				// Each coin adds 50 points.
-				gameManager.AddScore (50);
+				game.AddScore (50);
 				gameObject.SetActive (false);
 				Invoke ("NewCoinInvoke", 60);
 			}
